@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Net.Mail;
 using System.Activities;
 using System.Threading;
-using System.Activities.Statements;
 using BasicFlows.Workflows;
-using BasicFlows.Generic;
 using Model.Models;
 
 namespace Business.Concrete

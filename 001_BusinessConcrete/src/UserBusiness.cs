@@ -4,9 +4,7 @@ using System.Linq;
 using System.Net.Mail;
 using System.Activities;
 using System.Threading;
-using System.Activities.Statements;
 using BasicFlows.Workflows;
-using BasicFlows.Generic;
 using Model.Models;
 
 namespace Business.Concrete

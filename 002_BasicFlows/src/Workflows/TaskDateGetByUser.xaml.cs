@@ -10,6 +10,11 @@ namespace BasicFlows.Workflows
     /// </summary>
     public class TaskDateGetByUser : Activity
     {
+        public TaskDateGetByUser()
+        {
+            XamlStaticHelperNamespace._XamlStaticHelper.InitializeComponent(this);
+        }
+
         public InArgument<User> User { get; set; }
         public OutArgument<IList<TaskDate>> TaskDateList { get; set; }
     }

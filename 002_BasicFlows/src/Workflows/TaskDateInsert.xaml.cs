@@ -9,6 +9,11 @@ namespace BasicFlows.Workflows
     /// </summary>
     public class TaskDateInsert : Activity
     {
+        public TaskDateInsert()
+        {
+            XamlStaticHelperNamespace._XamlStaticHelper.InitializeComponent(this);
+        }
+
         public InArgument<TaskDate> TaskDate { get; set; }
     }
 }

@@ -10,6 +10,11 @@ namespace BasicFlows.Workflows
     /// </summary>
     public class TaskGetByTaskDate : Activity
     {
+        public TaskGetByTaskDate()
+        {
+            XamlStaticHelperNamespace._XamlStaticHelper.InitializeComponent(this);
+        }
+
         public InArgument<TaskDate> InArg { get; set; }
         public OutArgument<IList<Task>> OutArg { get; set; }
     }

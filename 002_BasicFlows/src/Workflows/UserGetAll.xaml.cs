@@ -10,6 +10,11 @@ namespace BasicFlows.Workflows
     /// </summary>
     public class UserGetAll : Activity
     {
+        public UserGetAll()
+        {
+            XamlStaticHelperNamespace._XamlStaticHelper.InitializeComponent(this);
+        }
+
         public OutArgument<IList<User>> UserList { get; set; }
     }
 }

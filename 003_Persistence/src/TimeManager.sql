@@ -1,0 +1,24 @@
+-- MariaDB schema of Time Manager: the database, the site's login and the three tables.
+CREATE DATABASE IF NOT EXISTS TimeManager;
+CREATE USER IF NOT EXISTS 'timemanager'@'localhost' IDENTIFIED BY 'timemanager';
+GRANT ALL PRIVILEGES ON TimeManager.* TO 'timemanager'@'localhost';
+USE TimeManager;
+CREATE TABLE IF NOT EXISTS Users (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  Name VARCHAR(100) NULL,
+  Email VARCHAR(100) NULL,
+  Password VARCHAR(100) NULL
+) ENGINE=InnoDB;
+CREATE TABLE IF NOT EXISTS TaskDates (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  UserId INT NOT NULL,
+  Date DATETIME NULL,
+  CONSTRAINT FK_TaskDate_User FOREIGN KEY (UserId) REFERENCES Users (Id)
+) ENGINE=InnoDB;
+CREATE TABLE IF NOT EXISTS Tasks (
+  Id INT NOT NULL AUTO_INCREMENT PRIMARY KEY,
+  TaskDateId INT NOT NULL,
+  Description VARCHAR(255) NULL,
+  TotalTime FLOAT NULL,
+  CONSTRAINT FK_Task_TaskDate FOREIGN KEY (TaskDateId) REFERENCES TaskDates (Id)
+) ENGINE=InnoDB;
