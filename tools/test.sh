@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
-# Builds every part, starts what the tests need and runs all tests under Mono;
-# ends with a line "N passed, N failed" and fails when the build or a test fails.
+# Builds every part, starts what the tests need (tools/start.sh: MariaDB, the mail server and the
+# site) and runs all tests under Mono; ends with a line "N passed, N failed" and fails when the
+# build or a test fails.
 set -eo pipefail
 root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
-dotnet build TimeManager.slnx -nologo -v quiet
-tools/services.sh
+tools/start.sh
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 set +e
 mono "$runner" Tests/bin/TimeManager.Tests.dll | tee /tmp/timemanager-tests.log
