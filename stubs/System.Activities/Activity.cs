@@ -2,7 +2,6 @@
 // only the members that Time Manager calls. A workflow is an Activity whose Body (set from its
 // XAML markup) is one activity; the body's arguments are bound to the root's by name.
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Windows.Markup;
 
