@@ -8,7 +8,7 @@ cd "$root"
 tools/start.sh
 runner="${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 set +e
-mono "$runner" Tests/bin/TimeManager.Tests.dll | tee /tmp/timemanager-tests.log
+mono "$runner" Tests/bin/TimeManager.Tests.dll -noshadow | tee /tmp/timemanager-tests.log
 status=${PIPESTATUS[0]}
 set -e
 summary=$(grep -E "Total: [0-9]+" /tmp/timemanager-tests.log | tail -n 1)

@@ -1,14 +1,25 @@
 // The helper that a XAML build generates into the workflows' assembly.
+using System;
 using System.Activities;
 using System.Reflection;
 using System.Xaml;
 using System.Xml;
+using System.Xml.Serialization;
 
 namespace XamlStaticHelperNamespace
 {
     internal class _XamlStaticHelper
     {
+        // One a thread: Mono's XamlSchemaContext is not safe for concurrent use.
+        [ThreadStatic]
         private static XamlSchemaContext _schemaContext;
+
+        static _XamlStaticHelper()
+        {
+            // Mono's XamlLanguage types share one XamlSchemaContext, which adds IXmlSerializable to
+            // its type list at their first IsXData: added here once, no thread adds it while another reads.
+            XamlLanguage.Object.SchemaContext.GetXamlType(typeof(IXmlSerializable));
+        }
 
         internal static XamlSchemaContext SchemaContext
         {
