@@ -107,6 +107,12 @@ namespace TimeManager.Tests
         }
 
         [Fact]
+        public void TaskInsertOnAnUnknownDayFails()
+        {
+            Assert.ThrowsAny<Exception>(() => new TaskBusiness().Insert(new Task { TaskDateId = int.MaxValue, Description = "lost" }));
+        }
+
+        [Fact]
         public void TasksOfAnUnknownDayAreAnEmptyList()
         {
             Assert.Empty(new TaskBusiness().GetByTaskDate(new TaskDate { Id = int.MaxValue }));

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Text.RegularExpressions;
 using Business.Concrete;
 using Model.Models;
 using Xunit;
@@ -22,10 +23,10 @@ namespace TimeManager.Tests
         }
 
         [Fact]
-        public void ForgotPasswordMailsTheAccountConfirmation()
+        public void ForgotPasswordMailsANewPasswordThatSignsIn()
         {
             string email = Guid.NewGuid().ToString("N") + "@example.com";
-            new UserBusiness().Insert(new User { Name = "Gail", Email = email, Password = "pw9" });
+            new UserBusiness().Insert(new User { Name = "Gail", Email = email, Password = UserBusiness.HashPassword("pw9") });
             WebSession session = new WebSession().Get("Login.aspx").Click("m_btnForgotPsw", "m_txtEmail", email);
             Assert.Equal("Password sent to your e-mail", session.Alert);
 
@@ -33,7 +34,10 @@ namespace TimeManager.Tests
             Assert.Contains("Subject: [Time Manager System] Account Confirmation", mail);
             Assert.Contains("Hello Gail,", mail);
             Assert.Contains("Login: " + email, mail);
-            Assert.Contains("Password: pw9", mail);
+            string password = Regex.Match(mail, "Password: (\\S+)").Groups[1].Value;
+            Assert.NotEqual("pw9", password);
+            Assert.EndsWith("/Login.aspx", new WebSession().SignIn(email, "pw9").Url);
+            Assert.EndsWith("/Dashboard.aspx", new WebSession().SignIn(email, password).Url);
         }
 
         [Fact]

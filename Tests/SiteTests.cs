@@ -15,7 +15,7 @@ namespace TimeManager.Tests
         private static User NewUser(string password = "pw1")
         {
             string email = Guid.NewGuid().ToString("N") + "@example.com";
-            new UserBusiness().Insert(new User { Name = "Dora", Email = email, Password = password });
+            new UserBusiness().Insert(new User { Name = "Dora", Email = email, Password = UserBusiness.HashPassword(password) });
             return new UserBusiness().GetAll().Single(u => u.Email == email);
         }
 
@@ -26,7 +26,7 @@ namespace TimeManager.Tests
 
         private static WebSession ScheduledToday(User user, params string[] tasks)
         {
-            WebSession session = new WebSession().SignIn(user.Email, user.Password);
+            WebSession session = new WebSession().SignIn(user.Email, "pw1");
             session.Get("ScheduleTask.aspx").Click("m_btnAddTask");
             foreach (string task in tasks)
             {
@@ -52,11 +52,15 @@ namespace TimeManager.Tests
             WebSession session = new WebSession().Get("Register.aspx")
                 .Click("m_btnSubmit", "m_txtName", "Eve", "m_txtEmail", email, "m_txtPassword", "pw1", "m_txtPswConfirm", "pw1");
             Assert.Equal("User created with success", session.Alert);
-            Assert.Equal("Eve", new UserBusiness().GetAll().Single(u => u.Email == email).Name);
+            User stored = new UserBusiness().GetAll().Single(u => u.Email == email);
+            Assert.Equal("Eve", stored.Name);
+            Assert.NotEqual("pw1", stored.Password);
+            Assert.True(UserBusiness.CheckPassword("pw1", stored.Password));
             string mail = MailTests.MailTo(email).Single();
             Assert.Contains("Subject: Welcome to the Time Manager System", mail);
             Assert.Contains("Welcome Eve,", mail);
-            Assert.Contains("Password: pw1", mail);
+            Assert.Contains("Login: " + email, mail);
+            Assert.DoesNotContain("Password", mail);
 
             session.Get("Register.aspx").Click("m_btnSubmit", "m_txtName", "Eve", "m_txtEmail", email, "m_txtPassword", "pw1", "m_txtPswConfirm", "pw1");
             Assert.Equal("This e-mail was already registered", session.Alert);
@@ -80,7 +84,7 @@ namespace TimeManager.Tests
         public void SignInOpensTheDashboardWithTheUsersName()
         {
             User user = NewUser();
-            WebSession session = new WebSession().SignIn(user.Email, user.Password);
+            WebSession session = new WebSession().SignIn(user.Email, "pw1");
             Assert.EndsWith("/Dashboard.aspx", session.Url);
             Assert.Equal("Dora", Text(session, "m_lblUserName"));
 
@@ -123,6 +127,9 @@ namespace TimeManager.Tests
             Assert.Equal("1", Text(session, "m_lblTotalTasks"));
             TaskDate taskDate = new TaskDateBusiness().GetByUser(user).Single();
             Assert.Equal(new[] { "Read mail" }, new TaskBusiness().GetByTaskDate(taskDate).Select(t => t.Description));
+
+            session.ExpireSession().Click("m_btnOk", "m_txtTaskName", "Late");
+            Assert.EndsWith("/Login.aspx", session.Url);
         }
 
         [Fact]
@@ -142,14 +149,19 @@ namespace TimeManager.Tests
             Assert.Contains("id=\"btnStart\"", session.Html);
             Assert.Contains("document.getElementById(\"ctl00_m_cphContent_m_lblTimerMin\").innerHTML = min;", session.Html);
 
-            session.Click("m_btnTaskComplete", "m_hdnMinuteWorkTime", "2", "m_hdnSecondWorktime", "15");
-            session.Click("m_btnTaskComplete", "m_hdnMinuteWorkTime", "0", "m_hdnSecondWorktime", "9");
+            session.Click("m_btnTaskComplete", "m_hdnMinuteWorkTime", "", "m_hdnSecondWorktime", "");
+            Assert.Equal("Input string was not in a correct format.", session.Alert);
+            session.Click("m_btnTaskComplete", "m_hdnMinuteWorkTime", "3", "m_hdnSecondWorktime", "5");
+            session.Click("m_btnTaskComplete", "m_hdnMinuteWorkTime", "3", "m_hdnSecondWorktime", "50");
             Assert.Null(session.Alert);
             TaskDate taskDate = new TaskDateBusiness().GetByUser(user).Single();
-            Assert.Equal(new float?[] { 2.15f, 0.9f }, new TaskBusiness().GetByTaskDate(taskDate).Select(t => t.TotalTime));
+            Assert.Equal(new float?[] { 3.05f, 3.5f }, new TaskBusiness().GetByTaskDate(taskDate).Select(t => t.TotalTime));
 
             session.Click("m_btnTaskComplete", "m_hdnMinuteWorkTime", "1", "m_hdnSecondWorktime", "0");
             Assert.Equal("You don\\'t have more tasks scheduled today.", session.Alert);
+
+            session.ExpireSession().Click("m_btnTaskComplete", "m_hdnMinuteWorkTime", "1", "m_hdnSecondWorktime", "0");
+            Assert.EndsWith("/Login.aspx", session.Url);
         }
 
         [Fact]
@@ -157,7 +169,7 @@ namespace TimeManager.Tests
         {
             User user = NewUser();
             string email = Guid.NewGuid().ToString("N") + "@example.com";
-            WebSession session = new WebSession().SignIn(user.Email, user.Password);
+            WebSession session = new WebSession().SignIn(user.Email, "pw1");
             session.Get("Settings.aspx").Click("m_btnSave", "m_txtName", "Frank", "m_txtEmail", email);
             Assert.Equal("Account settings apdated with success", session.Alert);
 
@@ -167,22 +179,33 @@ namespace TimeManager.Tests
                 "m_txtOldPassword", "pw1", "m_txtNewPassword", "pw2", "m_txtConfirmPassword", "pw2");
             Assert.Equal("Account settings apdated with success", session.Alert);
             User stored = new UserBusiness().Get(new User { Id = user.Id });
-            Assert.Equal(new[] { "Frank", email, "pw2" }, new[] { stored.Name, stored.Email, stored.Password });
+            Assert.Equal(new[] { "Frank", email }, new[] { stored.Name, stored.Email });
+            Assert.True(UserBusiness.CheckPassword("pw2", stored.Password));
+
+            session.Click("m_btnSave", "m_txtName", "Frank G", "m_txtEmail", email);
+            Assert.Equal("Account settings apdated with success", session.Alert);
+            Assert.True(UserBusiness.CheckPassword("pw2", new UserBusiness().Get(new User { Id = user.Id }).Password));
 
             session.Click("m_btnCancel");
             Assert.EndsWith("/Dashboard.aspx", session.Url);
         }
 
         [Fact]
-        public void SettingsRefuseAWrongOldPassword()
+        public void SettingsRefuseAWrongOldPasswordAMismatchAndAnExpiredSession()
         {
             User user = NewUser();
-            WebSession session = new WebSession().SignIn(user.Email, user.Password).Get("Settings.aspx");
+            WebSession session = new WebSession().SignIn(user.Email, "pw1").Get("Settings.aspx");
             session.PostBack("m_chkChangePassword", "", "m_chkChangePassword", "on", "m_txtName", "Dora", "m_txtEmail", user.Email);
             session.Click("m_btnSave", "m_chkChangePassword", "on", "m_txtName", "Dora", "m_txtEmail", user.Email,
                 "m_txtOldPassword", "nope", "m_txtNewPassword", "pw2", "m_txtConfirmPassword", "pw2");
             Assert.Equal("Old password is not correct", session.Alert);
-            Assert.Equal("pw1", new UserBusiness().Get(new User { Id = user.Id }).Password);
+            session.Click("m_btnSave", "m_chkChangePassword", "on", "m_txtName", "Dora", "m_txtEmail", user.Email,
+                "m_txtOldPassword", "pw1", "m_txtNewPassword", "pw2", "m_txtConfirmPassword", "pw3");
+            Assert.Contains("match with the password confirmation", session.Alert);
+            Assert.True(UserBusiness.CheckPassword("pw1", new UserBusiness().Get(new User { Id = user.Id }).Password));
+
+            session.ExpireSession().Click("m_btnSave", "m_txtName", "Dora", "m_txtEmail", user.Email);
+            Assert.EndsWith("/Login.aspx", session.Url);
         }
 
         [Fact]
@@ -205,7 +228,7 @@ namespace TimeManager.Tests
             WebSession session = ScheduledToday(owner);
             TaskDate taskDate = new TaskDateBusiness().GetByUser(owner).Single();
             User other = NewUser();
-            session.Get("ReportTasks.aspx").SignIn(other.Email, other.Password).Back(2);
+            session.Get("ReportTasks.aspx").SignIn(other.Email, "pw1").Back(2);
             session.Click("m_btnGenerateReport", "m_ddlDates", taskDate.Id.ToString());
             Assert.Equal("The selected date was not found", session.Alert);
         }

@@ -13,8 +13,14 @@ namespace TimeManager.Tests
     {
         private const string Site = "http://127.0.0.1:8080/";
         private const string Prefix = "ctl00$m_cphContent$";
-        private readonly HttpClient m_client = new HttpClient(new HttpClientHandler { CookieContainer = new CookieContainer() });
+        private readonly CookieContainer m_cookies = new CookieContainer();
+        private readonly HttpClient m_client;
         private readonly List<string[]> m_history = new List<string[]>();
+
+        public WebSession()
+        {
+            m_client = new HttpClient(new HttpClientHandler { CookieContainer = m_cookies });
+        }
 
         public string Html { get; private set; }
         public string Url { get; private set; }
@@ -59,6 +65,16 @@ namespace TimeManager.Tests
         public WebSession SignIn(string email, string password)
         {
             return Get("Login.aspx").Click("m_btnSignin", "m_txtEmail", email, "m_txtPassword", password);
+        }
+
+        /// <summary>Drops the session cookie, as when the session has expired on the site.</summary>
+        public WebSession ExpireSession()
+        {
+            foreach (Cookie cookie in m_cookies.GetCookies(new System.Uri(Site)))
+            {
+                cookie.Expired = true;
+            }
+            return this;
         }
 
         /// <summary>Goes back the given number of pages without asking the site, as a browser's back button.</summary>

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net.Mail;
 using System.Activities;
@@ -18,9 +19,15 @@ namespace Business.Concrete
             };            
 
             var wfApp = new WorkflowApplication(new TaskInsert(), inTask);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
         }
 
         public Model.Models.Task Get(Model.Models.Task task)
@@ -34,9 +41,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new TaskGet(), inArg);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { taskOut = (Model.Models.Task)e.Outputs["OutArg"]; syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { if (e.CompletionState == ActivityInstanceState.Closed) { taskOut = (Model.Models.Task)e.Outputs["OutArg"]; } fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
 
             return taskOut;
         }
@@ -52,9 +65,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new TaskGetByTaskDate(), inArg);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { taskList = (IList<Model.Models.Task>)e.Outputs["OutArg"]; syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { if (e.CompletionState == ActivityInstanceState.Closed) { taskList = (IList<Model.Models.Task>)e.Outputs["OutArg"]; } fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
 
             if (taskList != null)
             {
@@ -74,9 +93,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new TaskDelete(), inArg);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
         }
 
         public void Update(Model.Models.Task task)
@@ -89,9 +114,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new TaskUpdate(), inArg);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Net.Mail;
 using System.Activities;
@@ -18,9 +19,15 @@ namespace Business.Concrete
             };            
 
             var wfApp = new WorkflowApplication(new TaskDateInsert(), inTaskDate);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
         }
 
         public TaskDate Get(TaskDate taskDate)
@@ -34,9 +41,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new TaskDateGet(), inArg);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { taskDateOut = (TaskDate)e.Outputs["OutArg"]; syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { if (e.CompletionState == ActivityInstanceState.Closed) { taskDateOut = (TaskDate)e.Outputs["OutArg"]; } fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
 
             return taskDateOut;
         }
@@ -51,9 +64,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new TaskDateGetByUser(), inArg);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { taskDateList = (IList<TaskDate>)e.Outputs["TaskDateList"]; syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { if (e.CompletionState == ActivityInstanceState.Closed) { taskDateList = (IList<TaskDate>)e.Outputs["TaskDateList"]; } fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
 
             if (taskDateList != null)
             {

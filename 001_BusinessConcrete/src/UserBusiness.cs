@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Net.Mail;
+using System.Security.Cryptography;
 using System.Activities;
 using System.Threading;
 using BasicFlows.Workflows;
@@ -19,9 +20,15 @@ namespace Business.Concrete
                 {"User", user}
             };
             var wfApp = new WorkflowApplication(new UserInsert(), inUser);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
         }
 
         public IList<User> GetAll ()
@@ -30,9 +37,15 @@ namespace Business.Concrete
             IList<User> userList = null;
 
             var wfApp = new WorkflowApplication(new UserGetAll());
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { userList = (IList<User>)e.Outputs["UserList"]; syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { if (e.CompletionState == ActivityInstanceState.Closed) { userList = (IList<User>)e.Outputs["UserList"]; } fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
 
             if (userList != null)
             {
@@ -53,9 +66,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new UserGet(), inUser);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { user = ((User)e.Outputs["OutUser"]); syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { if (e.CompletionState == ActivityInstanceState.Closed) { user = ((User)e.Outputs["OutUser"]); } fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
 
             return user;
         }
@@ -70,9 +89,15 @@ namespace Business.Concrete
             };
 
             var wfApp = new WorkflowApplication(new UserUpdate(), inArg);
-            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { syncEvent.Set(); };
+            Exception fault = null;
+            wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { fault = e.TerminationException; syncEvent.Set(); };
             wfApp.Run();
             syncEvent.WaitOne();
+            syncEvent.Dispose();
+            if (fault != null)
+            {
+                throw fault;
+            }
         }
 
         public void SendEmailConfirmation(User user)
@@ -82,24 +107,37 @@ namespace Business.Concrete
                 AutoResetEvent syncEvent = new AutoResetEvent(false);
                 var wfApp = new WorkflowApplication(new UserGetAll());
                 IList<User> userList = null;
-                wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { userList = (IList<User>)e.Outputs["UserList"]; syncEvent.Set(); };
+                Exception fault = null;
+                wfApp.Completed = (WorkflowApplicationCompletedEventArgs e) => { if (e.CompletionState == ActivityInstanceState.Closed) { userList = (IList<User>)e.Outputs["UserList"]; } fault = e.TerminationException; syncEvent.Set(); };
                 wfApp.Run();
                 syncEvent.WaitOne();
+                syncEvent.Dispose();
+                if (fault != null)
+                {
+                    throw fault;
+                }
 
                 if (userList != null)
                 {
                     userList = userList.Where(u => u.Email == user.Email).ToList();
                     if (userList.Count == 1)
                     {
-                        var message = new MailMessage();
-                        message.From = new MailAddress("no-reply@mailer.example", "Time Manager");
-                        message.To.Add(userList[0].Email);
-                        message.Subject = "[Time Manager System] Account Confirmation";
-                        message.Body = string.Format("Hello {0}, \n\t This is your account confirmation, please feel free to contact us.\n\n\t Login: {1} \n\t Password: {2}", userList[0].Name, userList[0].Email, userList[0].Password);
-                        var sCli = new SmtpClient();
-                        sCli.EnableSsl = true;
-                        sCli.DeliveryMethod = SmtpDeliveryMethod.Network;
-                        sCli.Send(message);
+                        // The stored password is a hash, so a new password is made, stored and mailed.
+                        string password = Convert.ToBase64String(RandomBytes(9));
+                        Update(new User { Id = userList[0].Id, Name = userList[0].Name, Email = userList[0].Email, Password = HashPassword(password) });
+                        using (var message = new MailMessage())
+                        {
+                            message.From = new MailAddress("no-reply@mailer.example", "Time Manager");
+                            message.To.Add(userList[0].Email);
+                            message.Subject = "[Time Manager System] Account Confirmation";
+                            message.Body = string.Format("Hello {0}, \n\t This is your account confirmation, please feel free to contact us.\n\n\t Login: {1} \n\t Password: {2}", userList[0].Name, userList[0].Email, password);
+                            using (var sCli = new SmtpClient())
+                            {
+                                sCli.EnableSsl = true;
+                                sCli.DeliveryMethod = SmtpDeliveryMethod.Network;
+                                sCli.Send(message);
+                            }
+                        }
                     }
                     else
                     {
@@ -111,6 +149,48 @@ namespace Business.Concrete
             {
                 throw;
             }
+        }
+
+        /// <summary>
+        /// Salted PBKDF2 (HMAC-SHA256) hash of a password, stored as "salt:hash" in Base64.
+        /// </summary>
+        public static string HashPassword(string password)
+        {
+            return HashPassword(password, RandomBytes(16));
+        }
+
+        public static bool CheckPassword(string password, string passwordHash)
+        {
+            string[] parts = (passwordHash ?? string.Empty).Split(':');
+            if (parts.Length != 2)
+            {
+                return false;
+            }
+            string computed = HashPassword(password, Convert.FromBase64String(parts[0]));
+            int difference = computed.Length ^ passwordHash.Length;
+            for (int i = 0; i < computed.Length && i < passwordHash.Length; i++)
+            {
+                difference |= computed[i] ^ passwordHash[i];
+            }
+            return difference == 0;
+        }
+
+        private static string HashPassword(string password, byte[] salt)
+        {
+            using (var pbkdf2 = new Rfc2898DeriveBytes(password, salt, 10000, HashAlgorithmName.SHA256))
+            {
+                return Convert.ToBase64String(salt) + ":" + Convert.ToBase64String(pbkdf2.GetBytes(32));
+            }
+        }
+
+        private static byte[] RandomBytes(int count)
+        {
+            byte[] bytes = new byte[count];
+            using (var random = new RNGCryptoServiceProvider())
+            {
+                random.GetBytes(bytes);
+            }
+            return bytes;
         }
     }
 }

@@ -35,16 +35,20 @@ namespace Presentation
         {
             try
             {
-                MailMessage email = new MailMessage();
-                email.From = new MailAddress(m_txtEmail.Text, "Time Manager");
-                email.To.Add("contact@timemanager.example");
-                email.Subject = m_txtSubject.Text;
-                email.Body = string.Format("From: {0} ({1}) \n\n {2}", m_txtName.Text, m_txtEmail.Text, m_txtMessage.Text);
+                using (MailMessage email = new MailMessage())
+                {
+                    email.From = new MailAddress(m_txtEmail.Text, "Time Manager");
+                    email.To.Add("contact@timemanager.example");
+                    email.Subject = m_txtSubject.Text;
+                    email.Body = string.Format("From: {0} ({1}) \n\n {2}", m_txtName.Text, m_txtEmail.Text, m_txtMessage.Text);
 
-                SmtpClient SmtpServer = new SmtpClient();
-                SmtpServer.EnableSsl = true;
-                SmtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;
-                SmtpServer.Send(email);
+                    using (SmtpClient SmtpServer = new SmtpClient())
+                    {
+                        SmtpServer.EnableSsl = true;
+                        SmtpServer.DeliveryMethod = SmtpDeliveryMethod.Network;
+                        SmtpServer.Send(email);
+                    }
+                }
             }
             catch
             {

@@ -24,7 +24,7 @@ namespace Presentation
             try
             {
                 user = new User();
-                if (!String.IsNullOrWhiteSpace(m_txtEmail.Text) || !String.IsNullOrWhiteSpace(m_txtPassword.Text.Trim()))
+                if (!String.IsNullOrWhiteSpace(m_txtEmail.Text) && !String.IsNullOrWhiteSpace(m_txtPassword.Text.Trim()))
                 {
                     user.Email = m_txtEmail.Text.Trim();
                     user.Password = m_txtPassword.Text.Trim();
@@ -32,7 +32,7 @@ namespace Presentation
                     users = ubUser.GetAll();
                     if (users != null)
                     {
-                        users = users.Where(u => u.Email == user.Email && u.Password == user.Password).ToList<User>();
+                        users = users.Where(u => u.Email == user.Email && UserBusiness.CheckPassword(user.Password, u.Password)).ToList<User>();
                         if (users.Count == 1)
                         {
                             user = users[0];

@@ -37,7 +37,7 @@ namespace Presentation
                 {
                     objUser.Name = m_txtName.Text;
                     objUser.Email = m_txtEmail.Text.Trim();
-                    objUser.Password = m_txtPassword.Text.Trim();
+                    objUser.Password = UserBusiness.HashPassword(m_txtPassword.Text.Trim());
                     objUserList = objUserList.Where(u => u.Email == m_txtEmail.Text.Trim()).ToList<User>();
                     if (objUserList.Count == 0)
                     {
@@ -67,16 +67,20 @@ namespace Presentation
         {
             try
             {
-                System.Net.Mail.MailMessage email = new System.Net.Mail.MailMessage();
-                email.From = new System.Net.Mail.MailAddress("contact@timemanager.example", "Time Manager");
-                email.To.Add(user.Email);
-                email.Subject = "Welcome to the Time Manager System";
-                email.Body = string.Format("Welcome {0}, \n\t This is your account confirmation, please feel free to contact us.\n\n\t Login: {1} \n\t Password: {2}", user.Name, user.Email, user.Password);
+                using (System.Net.Mail.MailMessage email = new System.Net.Mail.MailMessage())
+                {
+                    email.From = new System.Net.Mail.MailAddress("contact@timemanager.example", "Time Manager");
+                    email.To.Add(user.Email);
+                    email.Subject = "Welcome to the Time Manager System";
+                    email.Body = string.Format("Welcome {0}, \n\t This is your account confirmation, please feel free to contact us.\n\n\t Login: {1}", user.Name, user.Email);
 
-                System.Net.Mail.SmtpClient SmtpServer = new System.Net.Mail.SmtpClient();
-                SmtpServer.EnableSsl = true;
-                SmtpServer.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
-                SmtpServer.Send(email);
+                    using (System.Net.Mail.SmtpClient SmtpServer = new System.Net.Mail.SmtpClient())
+                    {
+                        SmtpServer.EnableSsl = true;
+                        SmtpServer.DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.Network;
+                        SmtpServer.Send(email);
+                    }
+                }
             }
             catch
             {

@@ -88,6 +88,11 @@ namespace Presentation
 
         protected void m_btnOk_Click(object sender, EventArgs e)
         {
+            if (Session["UserSession"] == null)
+            {
+                Response.Redirect("Login.aspx");
+                return;
+            }
             TaskDateBusiness taskDateBusiness = new TaskDateBusiness();
             IList<TaskDate> taskDateList = taskDateBusiness.GetByUser((User)Session["UserSession"]);
             TaskBusiness taskBusiness = new TaskBusiness();
@@ -122,6 +127,11 @@ namespace Presentation
 
         protected void m_cldTaskDate_SelectionChanged(object sender, EventArgs e)
         {
+            if (Session["UserSession"] == null)
+            {
+                Response.Redirect("Login.aspx");
+                return;
+            }
             m_lblTaskName.Visible = false;            
             m_txtTaskName.Visible = false;
             m_btnOk.Visible = false;

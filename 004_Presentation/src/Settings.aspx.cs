@@ -62,6 +62,11 @@ namespace Presentation
         {
             User userUpd = new User();
             User userSession = (User)Session["UserSession"];
+            if (userSession == null)
+            {
+                Response.Redirect("Login.aspx");
+                return;
+            }
             userUpd.Id = userSession.Id;
             userUpd.Name = userSession.Name;
             userUpd.Email = userSession.Email;
@@ -73,15 +78,20 @@ namespace Presentation
                 UserBusiness userBusiness;
                 if (m_chkChangePassword.Checked)
                 {                    
-                    if (m_txtOldPassword.Text == userUpd.Password)
+                    if (UserBusiness.CheckPassword(m_txtOldPassword.Text, userUpd.Password))
                     {
                         if (!string.IsNullOrWhiteSpace(m_txtNewPassword.Text) && !string.IsNullOrWhiteSpace(m_txtConfirmPassword.Text))
                         {
+                            if (m_txtNewPassword.Text != m_txtConfirmPassword.Text)
+                            {
+                                throw new Exception("The password typed doesen't match with the password confirmation");
+                            }
                             userBusiness = new UserBusiness();
                             userUpd.Name = m_txtName.Text;
                             userUpd.Email = m_txtEmail.Text;
-                            userUpd.Password = m_txtNewPassword.Text;
+                            userUpd.Password = UserBusiness.HashPassword(m_txtNewPassword.Text);
                             userBusiness.Update(userUpd);                        
+                            Session["UserSession"] = userUpd;
                             Presentation.WebComponents.MessageBox.Show(this.Page, Presentation.WebComponents.MessageBoxType.Success, "Account settings apdated with success");
                         }
                         else
@@ -100,6 +110,7 @@ namespace Presentation
                     userUpd.Email = m_txtEmail.Text;
                     userBusiness = new UserBusiness();
                     userBusiness.Update(userUpd);
+                    Session["UserSession"] = userUpd;
                     Presentation.WebComponents.MessageBox.Show(this.Page, Presentation.WebComponents.MessageBoxType.Success, "Account settings apdated with success");
                 }
             }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Web;
 using System.Web.UI;
@@ -33,12 +34,12 @@ namespace Presentation
                         IList<TaskDate> taskDateList = taskDateBusiness.GetByUser(_user);
                         taskDateList = taskDateList.Where(td => td.Date == DateTime.Now.Date).ToList();
 
-                        if (taskDateList != null)
+                        if (taskDateList.Count > 0)
                         {
                             if (taskDateList.Count == 1)
                             {
                                 taskList = GetTasks(taskDateList.First());
-                                if (taskList != null)
+                                if (taskList != null && taskList.Count > 0)
                                 {
                                     foreach (Task task in taskList)
                                     {
@@ -126,13 +127,19 @@ namespace Presentation
 
         protected void m_btnTaskComplete_Click(object sender, EventArgs e)
         {
-            int min = Convert.ToInt32(m_hdnMinuteWorkTime.Value);
-            int sec = Convert.ToInt32(m_hdnSecondWorktime.Value);
-            string time = string.Format("{0}.{1}", min, sec);
-            int counter = (int)Session["TaskCounter"];
-            IList<Task> taskList = (List<Task>)Session["TaskListSession"];
+            if (Session["UserSession"] == null)
+            {
+                Response.Redirect("Login.aspx");
+                return;
+            }
             try
             {
+                int min = Convert.ToInt32(m_hdnMinuteWorkTime.Value);
+                int sec = Convert.ToInt32(m_hdnSecondWorktime.Value);
+                // Minutes and seconds as m.ss: 3 min 5 s is 3.05, 3 min 50 s is 3.50.
+                string time = string.Format("{0}.{1:00}", min, sec);
+                int counter = Convert.ToInt32(Session["TaskCounter"]);
+                IList<Task> taskList = (List<Task>)Session["TaskListSession"];
                 if (counter < m_cblTasks.Items.Count)
                 {
                     m_cblTasks.Items[counter].Selected = true;
@@ -143,7 +150,7 @@ namespace Presentation
                         Id = Convert.ToInt32(m_cblTasks.Items[counter].Value),
                         TaskDateId = taskList[counter].TaskDateId,
                         Description = taskList[counter].Description,
-                        TotalTime = Convert.ToSingle(time)
+                        TotalTime = Convert.ToSingle(time, CultureInfo.InvariantCulture)
                     };
                     taskBusiness.Update(task);                    
                     counter++;

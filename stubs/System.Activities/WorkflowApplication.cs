@@ -1,5 +1,6 @@
-// Stand-in for the WF4 runtime's WorkflowApplication: runs the workflow on the caller's thread,
-// so an exception thrown by the body reaches the caller of Run.
+// Stand-in for the WF4 runtime's WorkflowApplication: runs the workflow on the caller's thread.
+// As in WF4, an exception thrown by the body ends the workflow: Completed gets it as the
+// TerminationException of a Faulted completion, with no outputs.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -33,29 +34,49 @@ namespace System.Activities
 
         public void Run()
         {
-            m_root.Execute();
             Dictionary<string, object> outputs = new Dictionary<string, object>();
-            foreach (PropertyInfo property in m_root.GetType().GetProperties())
+            Exception fault = null;
+            try
             {
-                if (property.PropertyType.IsGenericType && property.PropertyType.GetGenericTypeDefinition() == typeof(OutArgument<>))
+                m_root.Execute();
+                foreach (PropertyInfo property in m_root.GetType().GetProperties())
                 {
-                    outputs[property.Name] = Argument.Of(m_root, property).Value;
+                    if (property.PropertyType.IsGenericType && property.PropertyType.GetGenericTypeDefinition() == typeof(OutArgument<>))
+                    {
+                        outputs[property.Name] = Argument.Of(m_root, property).Value;
+                    }
                 }
+            }
+            catch (Exception exception)
+            {
+                fault = exception;
             }
             if (Completed != null)
             {
-                Completed(new WorkflowApplicationCompletedEventArgs(outputs));
+                Completed(new WorkflowApplicationCompletedEventArgs(outputs, fault));
             }
         }
     }
 
     public class WorkflowApplicationCompletedEventArgs : EventArgs
     {
-        internal WorkflowApplicationCompletedEventArgs(IDictionary<string, object> outputs)
+        internal WorkflowApplicationCompletedEventArgs(IDictionary<string, object> outputs, Exception terminationException)
         {
             Outputs = outputs;
+            TerminationException = terminationException;
+            CompletionState = terminationException == null ? ActivityInstanceState.Closed : ActivityInstanceState.Faulted;
         }
 
         public IDictionary<string, object> Outputs { get; private set; }
+
+        public ActivityInstanceState CompletionState { get; private set; }
+
+        public Exception TerminationException { get; private set; }
+    }
+
+    public enum ActivityInstanceState
+    {
+        Closed,
+        Faulted
     }
 }
