@@ -219,6 +219,7 @@ namespace TimeManager.Tests
             Assert.Contains("Dora Time Report", session.Html);
             Assert.Contains("Total Time (minutes)", session.Html);
             Assert.Contains("Write report", session.Html);
+            Assert.Null(session.Alert);
         }
 
         [Fact]

@@ -76,6 +76,12 @@ namespace Presentation
                 Response.Write(s.ToString());
                 Response.End();
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+                // Response.End ends the request by this exception; Mono does not always raise it
+                // again at the end of the catch below, which would render the page after the sheet.
+                throw;
+            }
             catch(Exception ex)
             {
                 WebComponents.MessageBox.Show(this.Page, WebComponents.MessageBoxType.Error, ex.Message);
