@@ -44,7 +44,7 @@ namespace BasicFlows.Workflows
             Stream resourceStream = typeof(UserUpdate).Assembly.GetManifestResourceStream(FindResource());
 
             XmlReader reader = null;
-            XamlReader baml = null;
+            XamlReader xamlReader = null;
             XamlObjectWriter writer = null;
 
             try
@@ -52,16 +52,16 @@ namespace BasicFlows.Workflows
                 XamlSchemaContext schemaContext = XamlStaticHelperNamespace._XamlStaticHelper.SchemaContext;
                 reader = XmlReader.Create(resourceStream);
 
-                XamlXmlReaderSettings bamlSettings = new XamlXmlReaderSettings();
-                bamlSettings.LocalAssembly = Assembly.GetExecutingAssembly();
-                bamlSettings.AllowProtectedMembersOnRoot = true;
-                baml = new XamlXmlReader(reader, schemaContext, bamlSettings);
+                XamlXmlReaderSettings readerSettings = new XamlXmlReaderSettings();
+                readerSettings.LocalAssembly = Assembly.GetExecutingAssembly();
+                readerSettings.AllowProtectedMembersOnRoot = true;
+                xamlReader = new XamlXmlReader(reader, schemaContext, readerSettings);
 
                 XamlObjectWriterSettings writerSettings = new XamlObjectWriterSettings();
                 writerSettings.RootObjectInstance = this;
                 writerSettings.AccessLevel = XamlAccessLevel.PrivateAccessTo(typeof(UserUpdate));
                 writer = new XamlObjectWriter(schemaContext, writerSettings);
-                XamlServices.Transform(baml, writer);
+                XamlServices.Transform(xamlReader, writer);
             }
             finally
             {
@@ -70,9 +70,9 @@ namespace BasicFlows.Workflows
                   reader.Dispose();
               }
 
-              if (baml != null)
+              if (xamlReader != null)
               {
-                  ((System.IDisposable)(baml)).Dispose();
+                  ((System.IDisposable)(xamlReader)).Dispose();
               }
 
               if (writer != null)
