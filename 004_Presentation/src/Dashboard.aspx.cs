@@ -4,6 +4,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Presentation.WebComponents;
 using Model.Models;
+using Presentation.Util;
 
 namespace Presentation
 {
@@ -13,7 +14,7 @@ namespace Presentation
         {
             if (!this.Page.IsPostBack)
             {
-                var user = (User)Session["UserSession"];
+                var user = (User)Session[Constants.UserSession];
                 if (user != null)
                 {
                    m_lblUserName.Text = user.Name;

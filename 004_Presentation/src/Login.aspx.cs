@@ -5,6 +5,7 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using Model.Models;
+using Presentation.Util;
 using Business.Concrete;
 using Presentation.WebComponents;
 
@@ -36,7 +37,7 @@ namespace Presentation
                         if (users.Count == 1)
                         {
                             user = users[0];
-                            Session["UserSession"] = user;                        
+                            Session[Constants.UserSession] = user;                        
                             Response.Redirect("Dashboard.aspx");
                         }
                         else

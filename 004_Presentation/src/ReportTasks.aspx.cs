@@ -8,6 +8,7 @@ namespace Presentation
     using System.Web.UI.WebControls;
     using Business.Concrete;
     using Model.Models;
+    using Presentation.Util;
 
     public partial class ReportTasks : System.Web.UI.Page
     {
@@ -17,7 +18,7 @@ namespace Presentation
         {
             if (!Page.IsPostBack)
             {
-                _user = (User)Session["UserSession"];
+                _user = (User)Session[Constants.UserSession];
                 if (_user == null)
                 {
                     Response.Redirect("Login.aspx");
@@ -39,7 +40,7 @@ namespace Presentation
             StringWriter s = new StringWriter();
             HtmlTextWriter tw = new HtmlTextWriter(s);
             DataGrid grid = new DataGrid();
-            _user = (User)Session["UserSession"];
+            _user = (User)Session[Constants.UserSession];
             try
             {
                 int taskDateId = Convert.ToInt32(m_ddlDates.SelectedValue);

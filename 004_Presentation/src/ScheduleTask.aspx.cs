@@ -6,6 +6,7 @@ namespace Presentation
     using System.Web.UI.WebControls;
     using Business.Concrete;
     using Model.Models;
+    using Presentation.Util;
 
     public partial class ScheduleTask : System.Web.UI.Page
     {
@@ -18,7 +19,7 @@ namespace Presentation
             if (!Page.IsPostBack)
             {
                 m_txtTaskDate.Text = string.Empty;
-                _user = (User)Session["UserSession"];
+                _user = (User)Session[Constants.UserSession];
                 if (_user == null)
                 {
                     Response.Redirect("Login.aspx");
@@ -37,7 +38,7 @@ namespace Presentation
 
         protected void m_btnAddTask_Click(object sender, EventArgs e)
         {
-            User user = (User)Session["UserSession"];
+            User user = (User)Session[Constants.UserSession];
             TaskDate taskDate = null;
             IList<TaskDate> taskDateList = null;
             try
@@ -88,13 +89,13 @@ namespace Presentation
 
         protected void m_btnOk_Click(object sender, EventArgs e)
         {
-            if (Session["UserSession"] == null)
+            if (Session[Constants.UserSession] == null)
             {
                 Response.Redirect("Login.aspx");
                 return;
             }
             TaskDateBusiness taskDateBusiness = new TaskDateBusiness();
-            IList<TaskDate> taskDateList = taskDateBusiness.GetByUser((User)Session["UserSession"]);
+            IList<TaskDate> taskDateList = taskDateBusiness.GetByUser((User)Session[Constants.UserSession]);
             TaskBusiness taskBusiness = new TaskBusiness();
             Task task = null;
             try
@@ -127,7 +128,7 @@ namespace Presentation
 
         protected void m_cldTaskDate_SelectionChanged(object sender, EventArgs e)
         {
-            if (Session["UserSession"] == null)
+            if (Session[Constants.UserSession] == null)
             {
                 Response.Redirect("Login.aspx");
                 return;
@@ -141,7 +142,7 @@ namespace Presentation
             IList<TaskDate> taskDateList = null;
             IList<Task> taskList = null;
             TaskDateBusiness taskDateBusiness = new TaskDateBusiness();
-            taskDateList = taskDateBusiness.GetByUser((User)Session["UserSession"]);
+            taskDateList = taskDateBusiness.GetByUser((User)Session[Constants.UserSession]);
             if (taskDateList != null)
             {
                 taskDateList = taskDateList.Where(tl => tl.Date == m_cldTaskDate.SelectedDate.Date).ToList();
@@ -202,7 +203,7 @@ namespace Presentation
             try
             {
                 HashSet<int> ownTaskIds = new HashSet<int>();
-                IList<TaskDate> taskDateList = new TaskDateBusiness().GetByUser((User)Session["UserSession"]);
+                IList<TaskDate> taskDateList = new TaskDateBusiness().GetByUser((User)Session[Constants.UserSession]);
                 if (taskDateList != null)
                 {
                     foreach (TaskDate taskDate in taskDateList.Where(td => td.Date == m_cldTaskDate.SelectedDate.Date))

@@ -3,6 +3,7 @@ namespace Presentation
     using System;
     using Business.Concrete;
     using Model.Models;
+    using Presentation.Util;
 
     public partial class Settings : System.Web.UI.Page
     {
@@ -10,7 +11,7 @@ namespace Presentation
         {
             if (!Page.IsPostBack)
             {
-                User user = (User)Session["UserSession"];
+                User user = (User)Session[Constants.UserSession];
                 if (user != null)
                 {
                     m_txtName.Text = user.Name;
@@ -61,7 +62,7 @@ namespace Presentation
         protected void m_btnSave_Click(object sender, EventArgs e)
         {
             User userUpd = new User();
-            User userSession = (User)Session["UserSession"];
+            User userSession = (User)Session[Constants.UserSession];
             if (userSession == null)
             {
                 Response.Redirect("Login.aspx");
@@ -91,7 +92,7 @@ namespace Presentation
                             userUpd.Email = m_txtEmail.Text;
                             userUpd.Password = UserBusiness.HashPassword(m_txtNewPassword.Text);
                             userBusiness.Update(userUpd);                        
-                            Session["UserSession"] = userUpd;
+                            Session[Constants.UserSession] = userUpd;
                             Presentation.WebComponents.MessageBox.Show(this.Page, Presentation.WebComponents.MessageBoxType.Success, "Account settings apdated with success");
                         }
                         else
@@ -110,7 +111,7 @@ namespace Presentation
                     userUpd.Email = m_txtEmail.Text;
                     userBusiness = new UserBusiness();
                     userBusiness.Update(userUpd);
-                    Session["UserSession"] = userUpd;
+                    Session[Constants.UserSession] = userUpd;
                     Presentation.WebComponents.MessageBox.Show(this.Page, Presentation.WebComponents.MessageBoxType.Success, "Account settings apdated with success");
                 }
             }

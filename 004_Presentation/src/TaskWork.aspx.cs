@@ -7,6 +7,7 @@ using System.Web.UI;
 using System.Web.UI.WebControls;
 using Business.Concrete;
 using Model.Models;
+using Presentation.Util;
 
 namespace Presentation
 {
@@ -21,7 +22,7 @@ namespace Presentation
                 if (!Page.IsPostBack)
                 {
                     Session.Timeout = 480;
-                    _user = (User)Session["UserSession"];
+                    _user = (User)Session[Constants.UserSession];
                     int taskCounter = 0;
                     if (_user == null)
                     {
@@ -56,7 +57,7 @@ namespace Presentation
                                             m_cblTasks.Items.Add(item);
                                         }
                                     }
-                                    Session["TaskListSession"] = taskList;
+                                    Session[Constants.TaskListSession] = taskList;
                                 }
                                 else
                                 {
@@ -70,7 +71,7 @@ namespace Presentation
                         }
                     }
 
-                    Session["TaskCounter"] = taskCounter;
+                    Session[Constants.TaskCounter] = taskCounter;
                 }
             }
             catch (Exception ex)
@@ -127,7 +128,7 @@ namespace Presentation
 
         protected void m_btnTaskComplete_Click(object sender, EventArgs e)
         {
-            if (Session["UserSession"] == null)
+            if (Session[Constants.UserSession] == null)
             {
                 Response.Redirect("Login.aspx");
                 return;
@@ -138,8 +139,8 @@ namespace Presentation
                 int sec = Convert.ToInt32(m_hdnSecondWorktime.Value);
                 // Minutes and seconds as m.ss: 3 min 5 s is 3.05, 3 min 50 s is 3.50.
                 string time = string.Format("{0}.{1:00}", min, sec);
-                int counter = Convert.ToInt32(Session["TaskCounter"]);
-                IList<Task> taskList = (List<Task>)Session["TaskListSession"];
+                int counter = Convert.ToInt32(Session[Constants.TaskCounter]);
+                IList<Task> taskList = (List<Task>)Session[Constants.TaskListSession];
                 if (counter < m_cblTasks.Items.Count)
                 {
                     m_cblTasks.Items[counter].Selected = true;
@@ -154,7 +155,7 @@ namespace Presentation
                     };
                     taskBusiness.Update(task);                    
                     counter++;
-                    Session["TaskCounter"] = counter;
+                    Session[Constants.TaskCounter] = counter;
                 }
                 else
                 {
