@@ -219,9 +219,8 @@ namespace Presentation
                     }
                 }
 
-                foreach (var ck in m_cblTasks.Items)
+                foreach (ListItem item in m_cblTasks.Items)
                 {
-                    ListItem item = (ListItem)ck;
                     if (item.Selected)
                     {
                         int taskId = Convert.ToInt32(item.Value);
