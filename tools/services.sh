@@ -1,6 +1,6 @@
 #!/usr/bin/env bash
 # Starts what the site and the tests need on this machine when it is not running:
-# MariaDB, with the schema of 003_Persistence/src/TimeManager.sql, and the mail server
+# MariaDB, with the schema of Persistence/TimeManager.sql, and the mail server
 # (aiosmtpd on localhost:2525 with STARTTLS) storing what it receives in the maildir
 # /var/lib/timemanager/mail. Its certificate for localhost is made once and trusted by Mono.
 set -e
@@ -9,7 +9,7 @@ state=/var/lib/timemanager
 if ! mysqladmin ping >/dev/null 2>&1; then
   service mariadb start >/dev/null
 fi
-mysql < "$root/003_Persistence/src/TimeManager.sql"
+mysql < "$root/Persistence/TimeManager.sql"
 
 mkdir -p "$state/mail/tmp" "$state/mail/new" "$state/mail/cur"
 if [ ! -f "$state/localhost.crt" ]; then

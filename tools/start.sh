@@ -6,14 +6,14 @@ root=$(cd "$(dirname "$0")/.." && pwd)
 cd "$root"
 dotnet build TimeManager.slnx -nologo -v quiet
 tools/services.sh
-if ! pgrep -f "fastcgi-mono-server4.exe.*$root/004_Presentation/src" >/dev/null; then
-  nohup fastcgi-mono-server4 /applications=/:"$root/004_Presentation/src" /socket=tcp:127.0.0.1:9000 \
+if ! pgrep -f "fastcgi-mono-server4.exe.*$root/Presentation" >/dev/null; then
+  nohup fastcgi-mono-server4 /applications=/:"$root/Presentation" /socket=tcp:127.0.0.1:9000 \
     >/tmp/timemanager-fastcgi.log 2>&1 &
 fi
 if [ -f /tmp/timemanager-nginx.pid ] && kill -0 "$(cat /tmp/timemanager-nginx.pid)" 2>/dev/null; then
-  nginx -p "$root/004_Presentation/" -c nginx.conf -s reload
+  nginx -p "$root/" -c tools/nginx.conf -s reload
 else
-  nginx -p "$root/004_Presentation/" -c nginx.conf
+  nginx -p "$root/" -c tools/nginx.conf
 fi
 for i in $(seq 1 120); do
   if curl -sf -o /dev/null http://127.0.0.1:8080/Home.aspx; then
